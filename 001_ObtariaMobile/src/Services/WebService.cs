@@ -15,12 +15,13 @@ namespace Obtaria.Mobile.Services
 	/// </summary>
 	public class WebService
 	{
-		public const string ROOT = "https://shop.example";
-		public const string API_ROOT = ROOT + "/api";
-		public const string ITEMS_ROOT = API_ROOT + "/items";
-		public const string CATS_ROOT = API_ROOT + "/categories";
-		public const string BRANDS_ROOT = API_ROOT + "/brands";
-		public const string ORDERS_ROOT = API_ROOT + "/orders";
+		// SHOP_ROOT, where it is set, points the app at another server.
+		public static readonly string ROOT = Environment.GetEnvironmentVariable("SHOP_ROOT") ?? "https://shop.example";
+		public static readonly string API_ROOT = ROOT + "/api";
+		public static readonly string ITEMS_ROOT = API_ROOT + "/items";
+		public static readonly string CATS_ROOT = API_ROOT + "/categories";
+		public static readonly string BRANDS_ROOT = API_ROOT + "/brands";
+		public static readonly string ORDERS_ROOT = API_ROOT + "/orders";
 
 		static HttpClient client;
 		/// <summary>

@@ -176,6 +176,7 @@ namespace Obtaria.Mobile.ViewModels
 
             IsBusy = true;
 
+            string requestCatId = catId, requestBrandId = brandId;
             var res = await WebService.GetShopItemsAsync(offset, brandId, catId, searchText);
             if (res != null)
             {
@@ -185,6 +186,11 @@ namespace Obtaria.Mobile.ViewModels
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
+                    // A page asked for before the filter changed (the first load starts before the
+                    // route's query is applied) belongs to another list and is dropped.
+                    if (requestCatId != catId || requestBrandId != brandId)
+                        return;
+
                     // Offset is checked and advanced on the main thread together with the list
                     // change, so a reset to 0 replaces the list rather than appending to it.
                     if (offset < 1)
@@ -228,14 +234,16 @@ namespace Obtaria.Mobile.ViewModels
         {
             CatId = "0";
             CatTitle = "";
-            // Setting CatId to "0" does not reload, so the unfiltered list is requested here;
-            // offset is not reset, so paging continues from its current value.
+            // Setting CatId to "0" does not reload, so the unfiltered list is requested here, from
+            // its start.
+            offset = 0;
             LoadItemsCommand.Execute(null);
         }
 
         private void RemoveBrand()
         {
             BrandId = "0";
+            offset = 0;
             BrandTitle = "";
             LoadItemsCommand.Execute(null);
         }
