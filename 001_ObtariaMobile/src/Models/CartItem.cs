@@ -18,8 +18,8 @@ namespace Obtaria.Mobile.Models
 		}
 
 		/// <summary>
-		/// Copies only the listed fields; Brand, Keywords, TempPrice and TempPriceExpire keep their
-		/// defaults, so a cart item built this way is charged the list price.
+		/// Copies only the listed fields; Brand and Keywords keep their defaults. The sale price
+		/// and its expiry come along, so an item on sale is charged the sale price.
 		/// </summary>
 		public CartItem(ShopItem item)
 		{
@@ -29,6 +29,8 @@ namespace Obtaria.Mobile.Models
 			this.ImageUri = item.ImageUri;
 			this.IsAvailable = item.IsAvailable;
 			this.Price = item.Price;
+			this.TempPrice = item.TempPrice;
+			this.TempPriceExpire = item.TempPriceExpire;
 			this.Category = item.Category;
 		}
 
@@ -50,6 +52,8 @@ namespace Obtaria.Mobile.Models
 				IsAvailable = this.IsAvailable,
 				ImageUri = this.ImageUri,
 				Price = this.Price,
+				TempPrice = this.TempPrice,
+				TempPriceExpire = this.TempPriceExpire,
 				Category=this.Category
 			};
 		}
