@@ -144,7 +144,7 @@ namespace PhoneHost
 			Take();
 			try
 			{
-				MainThread.BeginInvokeOnMainThread(action);
+				MainThreadContext.Run(action);
 			}
 			catch (Exception e)
 			{
@@ -156,7 +156,8 @@ namespace PhoneHost
 				Thread.Sleep(25);
 				string now = Describe();
 				bool busy = CurrentPage.BindingContext is BaseViewModel model && model.IsBusy;
-				stable = now == shown && pendingRequests == 0 && !busy ? stable + 1 : 0;
+				bool waiting = pendingRequests > 0 || MainThreadContext.Operations > 0 || ThreadPool.PendingWorkItemCount > 0;
+				stable = now == shown && !waiting && !busy ? stable + 1 : 0;
 				shown = now;
 			}
 			Console.Write(shown);

@@ -94,6 +94,40 @@ namespace PhoneHost
 		public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult(Stream.Null);
 	}
 
+	/// <summary>
+	/// The main thread's context: what an async method started there goes on there, one action at
+	/// a time, and the methods still running are counted so a command can wait for its work.
+	/// </summary>
+	class MainThreadContext : SynchronizationContext
+	{
+		static readonly MainThreadContext context = new MainThreadContext();
+		static int operations;
+
+		public static int Operations => operations;
+
+		public static void Run(Action action) => context.Send(_ => action(), null);
+
+		public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+		public override void OperationCompleted() => Interlocked.Decrement(ref operations);
+
+		public override void Post(SendOrPostCallback callback, object state) => ThreadPool.QueueUserWorkItem(_ => Send(callback, state));
+
+		public override void Send(SendOrPostCallback callback, object state) => MainThread.BeginInvokeOnMainThread(() =>
+		{
+			var previous = Current;
+			SetSynchronizationContext(this);
+			try
+			{
+				callback(state);
+			}
+			finally
+			{
+				SetSynchronizationContext(previous);
+			}
+		});
+	}
+
 	class SystemResources : ISystemResourcesProvider
 	{
 		public IResourceDictionary GetSystemResources() => new ResourceDictionary();

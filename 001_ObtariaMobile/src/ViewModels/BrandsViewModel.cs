@@ -94,10 +94,10 @@ namespace Obtaria.Mobile.ViewModels
         {
             // The brand is stored before navigating so the shop page can read it.
             SettingsService.CurrentBrand = brand;
-            await Shell.Current.GoToAsync($"/shop?brandId={brand.Id}&brandTitle={brand.Title}");
-            // Sent after navigation so open item-detail pages pop back to the root of the shop
-            // stack.
+            // Sent before navigation: open item-detail pages pop the current stack to its root,
+            // which after navigation would pop the new shop page.
             MessagingCenter.Send(this, "NewBrand");
+            await Shell.Current.GoToAsync($"/shop?brandId={brand.Id}&brandTitle={brand.Title}");
         }
         private void Search()
         {

@@ -94,9 +94,10 @@ namespace Obtaria.Mobile.ViewModels
         {
             // Stored before navigating so the shop page can read the chosen category.
             SettingsService.CurrentCategory = cat;
-            await Shell.Current.GoToAsync($"/shop?catId={cat.Id}&catTitle={cat.Title}");
-            // Tells open item-detail pages to pop back to the root after a new category is picked.
+            // Tells open item-detail pages to pop back to the root before the new category's shop
+            // page is pushed, so that page is not popped with them.
             MessagingCenter.Send(this, "NewCat");
+            await Shell.Current.GoToAsync($"/shop?catId={cat.Id}&catTitle={cat.Title}");
         }
         private void Search()
         {
