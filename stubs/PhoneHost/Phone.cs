@@ -24,7 +24,6 @@ namespace PhoneHost
 	{
 		static readonly StringBuilder transcript = new StringBuilder();
 		static int pendingRequests;
-		static ActivityListener requests;
 
 		public static App App { get; private set; }
 
@@ -59,14 +58,13 @@ namespace PhoneHost
 		public static string Start()
 		{
 			Console.SetOut(new Recorder(Console.Out));
-			requests = new ActivityListener
+			ActivitySource.AddActivityListener(new ActivityListener
 			{
 				ShouldListenTo = source => source.Name == "System.Net.Http",
 				Sample = (ref ActivityCreationOptions<ActivityContext> options) => ActivitySamplingResult.AllData,
 				ActivityStarted = _ => Interlocked.Increment(ref pendingRequests),
 				ActivityStopped = _ => Interlocked.Decrement(ref pendingRequests),
-			};
-			ActivitySource.AddActivityListener(requests);
+			});
 			Device.PlatformServices = new PlatformServices();
 			Device.SetIdiom(TargetIdiom.Phone);
 			DependencyService.Register<ISystemResourcesProvider, SystemResources>();

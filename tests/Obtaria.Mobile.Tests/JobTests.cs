@@ -36,6 +36,8 @@ namespace Obtaria.Mobile.Tests
 		[Fact]
 		public void CategoryOpensTheShopFilteredAndRemovingItShowsTheListFromItsStart()
 		{
+			Open(1);
+			Run("do GoToItemCommand 0");
 			Assert.Contains("[4] Shampoos", Open(3));
 			Run("do GoToCatCommand 1");
 			var shop = Context<ShopItemsViewModel>();

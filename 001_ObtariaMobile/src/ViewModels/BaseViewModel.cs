@@ -12,12 +12,12 @@ namespace Obtaria.Mobile.ViewModels
     public class BaseViewModel : INotifyPropertyChanged
     {
         private bool isBusy;
+        private string title = string.Empty;
         public bool IsBusy
         {
             get => isBusy;
             set => SetProperty(ref isBusy, value);
         }
-        private string title = string.Empty;
         public string Title
         {
             get => title;

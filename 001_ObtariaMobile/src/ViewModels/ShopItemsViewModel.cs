@@ -176,6 +176,7 @@ namespace Obtaria.Mobile.ViewModels
 
             IsBusy = true;
 
+            int requestOffset = offset;
             string requestCatId = catId, requestBrandId = brandId;
             var res = await WebService.GetShopItemsAsync(offset, brandId, catId, searchText);
             if (res != null)
@@ -186,9 +187,10 @@ namespace Obtaria.Mobile.ViewModels
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    // A page asked for before the filter changed (the first load starts before the
-                    // route's query is applied) belongs to another list and is dropped.
-                    if (requestCatId != catId || requestBrandId != brandId)
+                    // A page asked for before the filter or the paging moved on belongs to another
+                    // list and is dropped: the first load may start before or after the route's
+                    // query is applied, and both may ask for the first page.
+                    if (requestOffset != offset || requestCatId != catId || requestBrandId != brandId)
                         return;
 
                     // Offset is checked and advanced on the main thread together with the list
