@@ -13,15 +13,9 @@ namespace Com.OneSignal
 
 		Action<OSNotificationOpenedResult> notificationOpened;
 
-		public string AppId { get; private set; }
-
 		public bool IsRegisteredForPush { get; private set; }
 
-		public Builder StartInit(string appId)
-		{
-			AppId = appId;
-			return new Builder(this);
-		}
+		public Builder StartInit(string appId) => new Builder(this);
 
 		public void RegisterForPushNotifications()
 		{
