@@ -186,7 +186,7 @@ namespace PhoneHost
 				foreach (var property in context.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
 				{
 					var value = property.GetValue(context);
-					if (value is string || value is bool || (value != null && value.GetType().IsPrimitive))
+					if (value is string || (value != null && value.GetType().IsPrimitive))
 						text.AppendLine($"{property.Name}: {value}");
 					else if (value is Obtaria.Mobile.Models.BaseModel model)
 						text.AppendLine($"{property.Name}: {Item(model)}");

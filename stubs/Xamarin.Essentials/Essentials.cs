@@ -39,11 +39,11 @@ namespace Xamarin.Essentials
 
 	public static class MainThread
 	{
-		public static readonly object Lock = new object();
+		static readonly object mainThread = new object();
 
 		public static void BeginInvokeOnMainThread(Action action)
 		{
-			lock (Lock)
+			lock (mainThread)
 			{
 				action();
 			}
