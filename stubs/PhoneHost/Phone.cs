@@ -173,7 +173,8 @@ namespace PhoneHost
 		}
 
 		/// <summary>
-		/// The page's title, its binding context's plain values and each item of its lists.
+		/// The page's title and the theme in force, its binding context's plain values, the address a web
+		/// view opens and each item of its lists.
 		/// </summary>
 		static string Describe()
 		{
@@ -182,7 +183,7 @@ namespace PhoneHost
 			{
 				var page = CurrentPage;
 				var context = page.BindingContext;
-				text.AppendLine($"== {page.GetType().Name}: {page.Title}");
+				text.AppendLine($"== {page.GetType().Name}: {page.Title} ({App.Resources.GetType().Name})");
 				foreach (var property in context.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
 				{
 					var value = property.GetValue(context);
@@ -190,6 +191,8 @@ namespace PhoneHost
 						text.AppendLine($"{property.Name}: {value}");
 					else if (value is Obtaria.Mobile.Models.BaseModel model)
 						text.AppendLine($"{property.Name}: {Item(model)}");
+					else if (value is UrlWebViewSource source)
+						text.AppendLine($"{property.Name}: {source.Url}");
 				}
 				foreach (var list in Lists(context))
 				{
