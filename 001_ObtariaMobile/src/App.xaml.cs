@@ -76,7 +76,7 @@ namespace Obtaria.Mobile
                     // A payload with "postId" must also carry "postTitle", or the indexer throws
                     // KeyNotFoundException. postId is checked first, so it wins when both ids are
                     // present.
-                    await Shell.Current.GoToAsync($"/post?postId={additionalData["postId"]}&postTitle={additionalData["postTitle"]}");
+                    await Shell.Current.GoToAsync($"/post?postId={additionalData["postId"]}&postTitle={Uri.EscapeDataString($"{additionalData["postTitle"]}")}");
                 }
                 else if (additionalData.ContainsKey("itemId"))
                 {

@@ -1,7 +1,9 @@
 using Obtaria.Mobile.Models;
 using Obtaria.Mobile.Services;
 using Obtaria.Mobile.ViewModels;
+using System;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Obtaria.Mobile.Tests
@@ -33,12 +35,20 @@ namespace Obtaria.Mobile.Tests
 		}
 
 		[Fact]
-		public void CartChargesAnActiveSalePriceAndTheListPriceOfAnExpiredSale()
+		public void CartChargesAnActiveSalePriceAndTheListPriceOfAnExpiredSaleAndTakesOffWhatItCharged()
 		{
 			FillCart((1, 2), (9, 1));
 			var cart = Context<CartViewModel>();
 			Assert.Equal(new[] { 2, 11 }, cart.CartItems.Select(i => i.Id));
 			Assert.StartsWith("المجموع: 48,500 د.ع.", cart.Total);
+
+			string expire = DateTime.Now.AddMilliseconds(300).ToString("o");
+			SettingsService.AddToCart(new CartItem { Id = 30, Price = 2000, TempPrice = 1500, TempPriceExpire = expire, Count = 1 });
+			Thread.Sleep(400);
+			Run("do RefreshCommand");
+			Run("do RemoveItemCommand 2");
+			Run("do RemoveItemCommand 1");
+			Assert.StartsWith("المجموع: 16,000 د.ع.", cart.Total);
 		}
 
 		[Fact]

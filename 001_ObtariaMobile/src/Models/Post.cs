@@ -19,9 +19,9 @@ namespace Obtaria.Mobile.Models
 
 		string hero;
 		/// <summary>
-		/// Prefixes the shop host to relative paths; a null value throws here.
+		/// Prefixes the shop host to relative paths; a null value stays null.
 		/// </summary>
-		public string Hero { get => hero; set => SetProperty(ref hero, value.StartsWith("http")?value:$"https://shop.example{value}"); }
+		public string Hero { get => hero; set => SetProperty(ref hero, value == null || value.StartsWith("http")?value:$"https://shop.example{value}"); }
 
 		string text;
 		public string Text { get => text; set => SetProperty(ref text, value); }

@@ -106,7 +106,8 @@ namespace Obtaria.Mobile.Services
 		/// <summary>
 		/// Merges by Id: an existing line gains the new Count. The total grows by the added count
 		/// at the sale price if it is positive and unexpired, else the list price; e.g. 2 at sale
-		/// price 1500 adds 3000.
+		/// price 1500 adds 3000. A sale that is over is dropped from the new line, so the line
+		/// keeps a sale price only if it was charged.
 		/// </summary>
 		public static List<CartItem> AddToCart(CartItem item)
 		{
@@ -127,6 +128,7 @@ namespace Obtaria.Mobile.Services
 				CartTotal += item.Count * item.TempPrice;
 			}
 			else { 
+				item.TempPrice = 0;
 				CartTotal += item.Count * item.Price;
 			}			
 
@@ -146,9 +148,8 @@ namespace Obtaria.Mobile.Services
 			{
 				items.Remove(i);
 
-				// Subtracts at whichever price applies now, so if a sale has expired since adding,
-				// the amount removed differs from the amount added.
-				if (i.TempPrice > 0 && i.TempPriceExpireDt > DateTime.Now)
+				// Subtracts at the price the line was charged, even if its sale has expired since.
+				if (i.TempPrice > 0)
 				{
 					CartTotal -= i.Count * i.TempPrice;
 				}

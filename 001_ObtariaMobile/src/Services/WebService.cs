@@ -165,9 +165,7 @@ namespace Obtaria.Mobile.Services
 
 				if (!string.IsNullOrEmpty(title))
 				{
-					// Title is appended without URL encoding here and in GetBrandsAsync, unlike
-					// the items and posts calls.
-					url += "&title=" + title;
+					url += "&title=" + HttpUtility.UrlEncode(title);
 				}
 
 				var resp = await Client.GetAsync(url);
@@ -199,7 +197,7 @@ namespace Obtaria.Mobile.Services
 
 				if (!string.IsNullOrEmpty(title))
 				{
-					url += "&title=" + title;
+					url += "&title=" + HttpUtility.UrlEncode(title);
 				}
 
 				var resp = await Client.GetAsync(url);

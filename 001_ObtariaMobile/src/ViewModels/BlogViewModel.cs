@@ -62,10 +62,8 @@ namespace Obtaria.Mobile.ViewModels
 
         private async Task LoadItems()
         {
-            // IsBusy is set later on the main thread, so a second call arriving before that runs
-            // can pass this check too.
             if (IsBusy) return;
-            MainThread.BeginInvokeOnMainThread(() => IsBusy = true);
+            IsBusy = true;
             var res = await WebService.GetPostsAsync(offset, searchText);
             if (res != null)
             {
@@ -107,9 +105,7 @@ namespace Obtaria.Mobile.ViewModels
 
         private async void GoToPost(Post post)
         {
-            // The title is inserted into the query unencoded; the post page decodes it with
-            // UrlDecode.
-            await Xamarin.Forms.Shell.Current.GoToAsync($"/post?postId={post.Id}&postTitle={post.Title}");
+            await Xamarin.Forms.Shell.Current.GoToAsync($"/post?postId={post.Id}&postTitle={Uri.EscapeDataString(post.Title)}");
         }
         private void Search()
         {

@@ -72,8 +72,8 @@ namespace Obtaria.Mobile.ViewModels
                     }
                 });
             }
-            IsBusy = false;
-            IsRefreshing = false;
+            // Queued after the page above, so a load-more cannot start before offset has moved on.
+            MainThread.BeginInvokeOnMainThread(() => IsBusy = IsRefreshing = false);
         }
 
         private async Task LoadMore()
@@ -97,7 +97,7 @@ namespace Obtaria.Mobile.ViewModels
             // Sent before navigation: open item-detail pages pop the current stack to its root,
             // which after navigation would pop the new shop page.
             MessagingCenter.Send(this, "NewBrand");
-            await Shell.Current.GoToAsync($"/shop?brandId={brand.Id}&brandTitle={brand.Title}");
+            await Shell.Current.GoToAsync($"/shop?brandId={brand.Id}&brandTitle={Uri.EscapeDataString(brand.Title)}");
         }
         private void Search()
         {

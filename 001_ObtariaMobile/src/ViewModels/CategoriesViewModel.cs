@@ -72,8 +72,8 @@ namespace Obtaria.Mobile.ViewModels
                     }
                 });
             }
-            IsBusy = false;
-            IsRefreshing = false;
+            // Queued after the page above, so a load-more cannot start before offset has moved on.
+            MainThread.BeginInvokeOnMainThread(() => IsBusy = IsRefreshing = false);
         }
 
         private async Task LoadMore()
@@ -97,7 +97,7 @@ namespace Obtaria.Mobile.ViewModels
             // Tells open item-detail pages to pop back to the root before the new category's shop
             // page is pushed, so that page is not popped with them.
             MessagingCenter.Send(this, "NewCat");
-            await Shell.Current.GoToAsync($"/shop?catId={cat.Id}&catTitle={cat.Title}");
+            await Shell.Current.GoToAsync($"/shop?catId={cat.Id}&catTitle={Uri.EscapeDataString(cat.Title)}");
         }
         private void Search()
         {

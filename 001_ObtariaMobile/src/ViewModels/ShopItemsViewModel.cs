@@ -201,6 +201,7 @@ namespace Obtaria.Mobile.ViewModels
                     offset += 10;
                     foreach (ShopItem b in res)
                         ShopItems.Add(b);
+                    OnPropertyChanged(nameof(IsNoteVisible));
                 });
             }
 
