@@ -8,7 +8,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using IWindowManager = Android.Views.IWindowManager;
 
-[assembly: ExportRendererAttribute(typeof(MyAdView), typeof(FBAdBannerRenderer))]
+[assembly: ExportRenderer(typeof(MyAdView), typeof(FBAdBannerRenderer))]
 namespace Obtaria.Mobile.Droid.Renderers
 {
     /// <summary>

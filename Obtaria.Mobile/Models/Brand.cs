@@ -44,14 +44,12 @@ namespace Obtaria.Mobile.Models
 					tmp = $"https://shop.example{tmp}";
 				}
 
-				var source = new UriImageSource()
+				return new UriImageSource()
 				{
 					CacheValidity = TimeSpan.FromDays(14),
 					CachingEnabled = true,
 					Uri = new Uri(tmp)
 				};
-
-				return source;
 			}
 		}
 	}

@@ -90,9 +90,7 @@ namespace Obtaria.Mobile.Services
 				if (!resp.IsSuccessStatusCode)
 					return null;
 
-				var items = JsonConvert.DeserializeObject<List<ShopItem>>(respCont);
-
-				return items;
+				return JsonConvert.DeserializeObject<List<ShopItem>>(respCont);
 			}
 			catch (Exception)
 			{
@@ -136,9 +134,7 @@ namespace Obtaria.Mobile.Services
 
 				if (resp.IsSuccessStatusCode)
 				{
-					ShopItem item = JsonConvert.DeserializeObject<ShopItem>(respCont);
-
-					return item;
+					return JsonConvert.DeserializeObject<ShopItem>(respCont);
 				}
 				else
 				{
@@ -174,9 +170,7 @@ namespace Obtaria.Mobile.Services
 				if (!resp.IsSuccessStatusCode)
 					return null;
 
-				List<Category> items = JsonConvert.DeserializeObject<List<Category>>(respCont);
-
-				return items;
+				return JsonConvert.DeserializeObject<List<Category>>(respCont);
 			}
 			catch
 			{
@@ -206,9 +200,7 @@ namespace Obtaria.Mobile.Services
 				if (!resp.IsSuccessStatusCode)
 					return null;
 
-				List<Brand> items = JsonConvert.DeserializeObject<List<Brand>>(respCont);
-
-				return items;
+				return JsonConvert.DeserializeObject<List<Brand>>(respCont);
 			}
 			catch
 			{
@@ -280,9 +272,7 @@ namespace Obtaria.Mobile.Services
 				if (!resp.IsSuccessStatusCode)
 					return null;
 
-				var items = JsonConvert.DeserializeObject<List<Post>>(respCont);
-
-				return items;
+				return JsonConvert.DeserializeObject<List<Post>>(respCont);
 			}
 			catch (Exception)
 			{

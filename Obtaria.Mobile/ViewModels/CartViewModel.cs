@@ -135,7 +135,7 @@ namespace Obtaria.Mobile.ViewModels
                 missing.Add("رقم الهاتف يجب ان يكون 11 رقم");
             if (missing.Count > 0)
             {
-                await (Shell.Current as Page).DisplayAlert("خطأ", string.Join(Environment.NewLine, missing), "موافق");
+                await Shell.Current.DisplayAlert("خطأ", string.Join(Environment.NewLine, missing), "موافق");
                 IsBusy = false;
                 return;
             }
@@ -149,12 +149,12 @@ namespace Obtaria.Mobile.ViewModels
             // the cart is kept.
             if (purchaseId > 0)
             {
-                await (Shell.Current as Page).DisplayAlert("تم", $"تم ارسال طلبك بنجاح. سيتم التواصل مع بأقرب فرصة{Environment.NewLine}رقم طلبك هو: {purchaseId}.", "موافق");
+                await Shell.Current.DisplayAlert("تم", $"تم ارسال طلبك بنجاح. سيتم التواصل مع بأقرب فرصة{Environment.NewLine}رقم طلبك هو: {purchaseId}.", "موافق");
                 ClearCart();
             }
             else
             {
-                await (Shell.Current as Page).DisplayAlert("خطأ", "نعتذر لكن لم نتمكن من ارسال طلبك. نرجو المحاولة مرة اخرى", "موافق");
+                await Shell.Current.DisplayAlert("خطأ", "نعتذر لكن لم نتمكن من ارسال طلبك. نرجو المحاولة مرة اخرى", "موافق");
             }
             IsBusy = false;
         }

@@ -69,7 +69,7 @@ namespace Obtaria.Mobile.ViewModels
                 // copy, so both are needed.
                 MessagingCenter.Send(this, "NewCartItem", item);
                 SettingsService.AddToCart(item);
-                await (Shell.Current as Page).DisplayAlert("تمت الاضافة", string.Format("تمت اضافة {0} قطعة بنجاح", Count), "موافق");
+                await Shell.Current.DisplayAlert("تمت الاضافة", string.Format("تمت اضافة {0} قطعة بنجاح", Count), "موافق");
             }
         }
 

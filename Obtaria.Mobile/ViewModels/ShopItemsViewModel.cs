@@ -199,8 +199,8 @@ namespace Obtaria.Mobile.ViewModels
                         ShopItems.Clear();
 
                     offset += 10;
-                    foreach (ShopItem b in res)
-                        ShopItems.Add(b);
+                    foreach (ShopItem item in res)
+                        ShopItems.Add(item);
                     OnPropertyChanged(nameof(IsNoteVisible));
                 });
             }
