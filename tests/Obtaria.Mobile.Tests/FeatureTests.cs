@@ -9,9 +9,9 @@ using Xunit;
 
 namespace Obtaria.Mobile.Tests
 {
-	public class JobTests : AppTests
+	public class FeatureTests : AppTests
 	{
-		public JobTests(AppFixture fixture) : base(fixture)
+		public FeatureTests(AppFixture fixture) : base(fixture)
 		{
 		}
 
